@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class LoadGame : MonoBehaviour {
+	void Start () {
+		Application.LoadLevel("MainMenu");
+	}
+}
