@@ -93,6 +93,7 @@ namespace UnityEngine {
 
 		public Transform transform { get { return gameObject.transform; } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
+		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 
 		public T GetComponent<T>() where T : Component {
 			return gameObject.GetComponent<T>();
@@ -160,6 +161,11 @@ namespace UnityEngine {
 	}
 
 	public class AudioClip : Object {}
+
+	public class AudioSource : Behaviour {
+		public AudioClip clip;
+		public void PlayOneShot( AudioClip clip ){ Debug.Log( "PlayOneShot " + clip.name ); }
+	}
 
 	public class Camera : Behaviour {
 		public static Camera main { get { return GameObject.scene.Select( o => o.GetComponent<Camera>() ).FirstOrDefault( c => c != null ); } }

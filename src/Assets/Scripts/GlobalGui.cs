@@ -233,6 +233,8 @@ public class GuiManager : MonoBehaviour {
 		GlobalGui.ShowJewelsGrid = false;
 		GlobalGui.ShowMotivosGrid = false;
 		GlobalGui.ShowLoad += ShowLoadPopUP;
+		GlobalGui.clip = audio.clip;
+		GlobalGui.PlaySound += PlayClip;
 	}
 
 	void FixedUpdate(){
@@ -326,8 +328,13 @@ public class GuiManager : MonoBehaviour {
 		Loading.SetActive(true);
 	}
 
+	public void PlayClip(){
+		audio.PlayOneShot( GlobalGui.clip );
+	}
+
 	void OnDisable(){
 		GlobalGui.ShowLoad -= ShowLoadPopUP;
+		GlobalGui.PlaySound -= PlayClip;
 	}
 
 	public void MoreGames(){

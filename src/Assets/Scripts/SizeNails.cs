@@ -20,6 +20,10 @@ public class SizeNails : MonoBehaviour {
 		GlobalGui.ChangeSizeWEvent += ChangeSizeWidth;
 	}
 
+	void FixedUpdate(){
+		Nail.color = GlobalGui.currentColor;
+	}
+
 	void ChangeSizeHeight(){
 		if ( counter <= count ){
 			if ( cut ){

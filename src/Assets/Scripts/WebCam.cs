@@ -30,6 +30,10 @@ public class WebCam : MonoBehaviour {
 		GlobalGui.CaptureEvent += Capture;
 	}
 
+	void OnDisable(){
+		GlobalGui.CaptureEvent -= Capture;
+	}
+
 	void FixedUpdate(){
 		if ( GlobalGui.CamStart ){
 			if ( !CamIsStarted ){
