@@ -77,10 +77,15 @@ public static class Host {
 		Swatch( "Red", new Color( 1f, 0f, 0f ), show.ColorGrid );
 		Swatch( "Pink", new Color( 1f, 0.4f, 0.7f ), show.ColorGrid );
 		Swatch( "Blue", new Color( 0f, 0f, 1f ), show.ColorGrid );
-		Add<UIButton>( "Jewel" ).transform.localPosition = new Vector3( 100f, 100f, 0f );
-		Add<UIButton>( "Motif" ).transform.localPosition = new Vector3( -100f, 100f, 0f );
-		GameObject.Find( "Jewel" ).AddComponent<RecycleObject>();
-		GameObject.Find( "Motif" ).AddComponent<RecycleObject>();
+		Decoration( "Jewel", 100f );
+		Decoration( "Motif", -100f );
+	}
+
+	// A jewel or motif that NGUI's drag and drop has placed on the hand.
+	static void Decoration( string name, float x ){
+		UIButton button = Add<UIButton>( name );
+		button.transform.localPosition = new Vector3( x, 100f, 0f );
+		button.gameObject.AddComponent<RecycleObject>();
 	}
 
 	static void Swatch( string name, Color color, GameObject grid ){
@@ -139,7 +144,7 @@ public static class Host {
 		return Status();
 	}
 
-	public static string Status(){
+	static string Status(){
 		return level + string.Concat( GameObject.scene.Where( o => o.activeInHierarchy ).Select( o => " " + o.name + Describe( o ) ) );
 	}
 
