@@ -138,7 +138,7 @@ public static class Host {
 			}
 			Input.released = true;
 		}else if ( line != "" ){
-			target.SendMessage( line );
+			target.SendMessage( words[ 0 ] );
 		}
 		Step();
 		return Status();

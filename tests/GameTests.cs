@@ -194,5 +194,7 @@ public class GameTests : IDisposable {
 		Assert.Contains( "SendMessage Nonsense has no receiver!", log.ToString() );
 		Assert.Contains( "IndexOutOfRangeException", log.ToString() );
 		Assert.Equal( "MainMenu", Host.level );
+		Tap( "NailsCustom GuiManager" );
+		Assert.Equal( "CustomNails", Host.level );
 	}
 }
