@@ -172,7 +172,8 @@ namespace UnityEngine {
 	}
 
 	public class Texture : Object {
-		public int width, height;
+		public virtual int width { get; set; }
+		public virtual int height { get; set; }
 	}
 
 	public class Texture2D : Texture {
@@ -193,16 +194,22 @@ namespace UnityEngine {
 		public bool isFrontFacing;
 	}
 
-	// The phone's camera: the host lists its devices; each gives a 640x480 frame.
+	// The phone's camera: the host lists its devices; each gives a 640x480 frame a frame after
+	// it first plays, and until then, as a phone's camera does, a 16x16 size.
 	public class WebCamTexture : Texture {
 		public static WebCamDevice[] devices = new WebCamDevice[0];
 		public string deviceName;
 		public float requestedFPS;
 		public bool isPlaying;
+		int playedAt = int.MaxValue;
 
-		public WebCamTexture( string deviceName ){ this.deviceName = deviceName; width = 640; height = 480; }
+		public WebCamTexture( string deviceName ){ this.deviceName = deviceName; }
 
-		public void Play(){ isPlaying = true; Debug.Log( "Camera " + deviceName + " playing" ); }
+		public override int width { get { return Time.frameCount > playedAt ? 640 : 16; } }
+		public override int height { get { return Time.frameCount > playedAt ? 480 : 16; } }
+		public bool didUpdateThisFrame { get { return isPlaying && Time.frameCount > playedAt; } }
+
+		public void Play(){ isPlaying = true; playedAt = Math.Min( playedAt, Time.frameCount ); Debug.Log( "Camera " + deviceName + " playing" ); }
 		public void Stop(){ isPlaying = false; Debug.Log( "Camera " + deviceName + " stopped" ); }
 	}
 
@@ -225,6 +232,10 @@ namespace UnityEngine {
 
 	public static class Screen {
 		public static int width = 480, height = 800;
+	}
+
+	public static class Time {
+		public static int frameCount;
 	}
 
 	public static class Input {
@@ -272,6 +283,7 @@ namespace UnityEngine {
 
 		// One frame: Start once to each new component of an active object, then FixedUpdate, then Update.
 		public static void Frame(){
+			Time.frameCount++;
 			foreach ( Component c in Active().Where( c => !c.started ) ){
 				c.started = true;
 				c.Call( "Start", null );

@@ -103,7 +103,7 @@ public class GameTests : IDisposable {
 	public void CameraTakesThePhotoOfTheHand(){
 		Tap( "NailsCustom", "PhotoOptions" );
 		Assert.True( Shown( "PhotoOptionsVertical" ) );
-		Tap( "PhotoStart" );
+		Tap( "PhotoStart", "" );
 		WebCamTexture camera = (WebCamTexture)Material( "Canvas" ).mainTexture;
 		Assert.True( camera.isPlaying );
 		Assert.Equal( "Back", camera.deviceName );

@@ -46,6 +46,10 @@ public class WebCam : MonoBehaviour {
 			}else if ( GlobalGui.CamPlay && CamIsStopped ){
 				PlayCam();
 			}
+
+			if ( CameraTexture.didUpdateThisFrame ){
+				CanvasMat.mainTextureScale=new Vector2(((float)CameraTexture.height)/(float)(CameraTexture.width),1.0f);
+			}
 		}
 	}
 	
