@@ -29,17 +29,17 @@ public static class GlobalGui {
 	public static bool ShowLoading
 	{
 		get{
-			return onlyReadShowLoading;
+			return showLoading;
 		}
 		set {
-			onlyReadShowLoading = value;
+			showLoading = value;
 			if ( value ){
 				ShowLoad();
 			}
 		}
 	}
 
-	static bool onlyReadShowLoading;
+	static bool showLoading;
 
 	public static bool CamStart;
 	public static bool CamPlay;
