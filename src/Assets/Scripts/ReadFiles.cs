@@ -17,7 +17,7 @@ public class ReadFiles : MonoBehaviour {
 	}
 
 	IEnumerator load_image(int index) {
-		float correctSize = (float)Screen.height / (float)Screen.width;
+		float correctSize = (float)Screen.height / Screen.width;
 		transform.localScale = new Vector3( 1f, correctSize, 1f);
 
 		if ( pc ){

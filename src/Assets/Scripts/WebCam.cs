@@ -48,7 +48,7 @@ public class WebCam : MonoBehaviour {
 			}
 
 			if ( CameraTexture.didUpdateThisFrame ){
-				CanvasMat.mainTextureScale=new Vector2(((float)CameraTexture.height)/(float)(CameraTexture.width),1.0f);
+				CanvasMat.mainTextureScale=new Vector2((float)CameraTexture.height/CameraTexture.width,1.0f);
 			}
 		}
 	}
@@ -76,25 +76,19 @@ public class WebCam : MonoBehaviour {
 		{
 			if(CanvasAutoPosition)
 			{
-				Vector3 NewPos=new Vector3(Camera.main.transform.position.x,Camera.main.transform.position.y,Camera.main.transform.position.z+0.85f);
-				CanvasPlane.transform.position=NewPos; 
+				CanvasPlane.transform.position=new Vector3(Camera.main.transform.position.x,Camera.main.transform.position.y,Camera.main.transform.position.z+0.85f);
 			}
-		float ScaleFactor=(((float)CameraTexture.height)/(float)(CameraTexture.width));
-		CanvasMat.mainTextureScale=new Vector2(ScaleFactor,1.0f);
-		Vector3 ScaleTemp=new Vector3(-1,-1,1);
-		CanvasPlane.transform.localScale=ScaleTemp;
+		CanvasMat.mainTextureScale=new Vector2((float)CameraTexture.height/CameraTexture.width,1.0f);
+		CanvasPlane.transform.localScale=new Vector3(-1,-1,1);
 
-		Vector3 RotateVector=new Vector3(0,0,90);
-		CanvasPlane.transform.Rotate(RotateVector);
+		CanvasPlane.transform.Rotate(new Vector3(0,0,90));
 		}else if(DefaultOrientation==Orient.Landscape)
 		{
 			if(CanvasAutoPosition)
 			{
-				Vector3 NewPos=new Vector3(Camera.main.transform.position.x,Camera.main.transform.position.y,Camera.main.transform.position.z+0.5f);
-				CanvasPlane.transform.position=NewPos; 
+				CanvasPlane.transform.position=new Vector3(Camera.main.transform.position.x,Camera.main.transform.position.y,Camera.main.transform.position.z+0.5f);
 			}
-			float ScaleFactor=(((float)CameraTexture.height)/(float)(CameraTexture.width));
-			CanvasMat.mainTextureScale=new Vector2(ScaleFactor,1.0f);
+			CanvasMat.mainTextureScale=new Vector2((float)CameraTexture.height/CameraTexture.width,1.0f);
 		}
 	}
 
