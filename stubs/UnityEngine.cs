@@ -205,9 +205,11 @@ namespace UnityEngine {
 
 		public WebCamTexture( string deviceName ){ this.deviceName = deviceName; }
 
-		public override int width { get { return Time.frameCount > playedAt ? 640 : 16; } }
-		public override int height { get { return Time.frameCount > playedAt ? 480 : 16; } }
-		public bool didUpdateThisFrame { get { return isPlaying && Time.frameCount > playedAt; } }
+		bool delivering { get { return Time.frameCount > playedAt; } }
+
+		public override int width { get { return delivering ? 640 : 16; } }
+		public override int height { get { return delivering ? 480 : 16; } }
+		public bool didUpdateThisFrame { get { return isPlaying && delivering; } }
 
 		public void Play(){ isPlaying = true; playedAt = Math.Min( playedAt, Time.frameCount ); Debug.Log( "Camera " + deviceName + " playing" ); }
 		public void Stop(){ isPlaying = false; Debug.Log( "Camera " + deviceName + " stopped" ); }
